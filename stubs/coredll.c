@@ -17,14 +17,15 @@ uint32_t KernelIoControl(uint32_t code, void *inbuf, uint32_t insize, uint8_t *o
 		FILE *f = fopen("/etc/machine-id", "r");
 		if (f != NULL)
 		{
-			if (fscanf(f, "%512s", machine) != 1) machine[0] = 0;
+			fscanf(f, "%512s", machine);
 			fclose(f);
 		}
 		id = machine;
 	}
-	/* The header: size used, preset ID offset and length (10 bytes), platform ID offset and length. */
-	while (20 + n < outsize && 2 * n + 1 < strlen(id) && sscanf(id + 2 * n, "%2hhx", &outbuf[20 + n]) == 1)
+	size_t length = strlen(id);
+	while (20 + n < outsize && 2 * n + 1 < length && sscanf(id + 2 * n, "%2hhx", &outbuf[20 + n]) == 1)
 		n++;
+	/* The header: size used, preset ID offset and length (10 bytes), platform ID offset and length. */
 	uint32_t header[5] = { 20 + n, 20, 10, 30, n > 10 ? n - 10 : 0 };
 	memcpy(outbuf, header, sizeof header);
 	return 1;
