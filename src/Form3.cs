@@ -169,9 +169,9 @@ namespace SmartDeviceApplication2
 						MessageBox.Show(ex.ToString()); 
 					}
 
-					// devtype is used as a byte offset into buffer for the dashed groups; pos and
+					// presetIdOffset is the byte offset in buffer of the dashed groups; pos and
 					// size give the range appended as hex.
-					int devtype = BitConverter.ToInt32( buffer, 4 );
+					int presetIdOffset = BitConverter.ToInt32( buffer, 4 );
 					int pos = BitConverter.ToInt32( buffer, 12 );
 					int size = BitConverter.ToInt32( buffer, 16 );
 	
@@ -180,10 +180,10 @@ namespace SmartDeviceApplication2
 					theguid.Append(
 						string.Format("{0:X8}" + "-" + "{1:X4}" + "-" +
 						"{2:X4}" + "-" + "{3:X4}" + "-",
-						BitConverter.ToInt32( buffer, devtype + 0 ),
-						BitConverter.ToInt16( buffer, devtype + 4 ),
-						BitConverter.ToInt16( buffer, devtype + 6 ),
-						BitConverter.ToInt16( buffer, devtype + 8 ) ) );
+						BitConverter.ToInt32( buffer, presetIdOffset + 0 ),
+						BitConverter.ToInt16( buffer, presetIdOffset + 4 ),
+						BitConverter.ToInt16( buffer, presetIdOffset + 6 ),
+						BitConverter.ToInt16( buffer, presetIdOffset + 8 ) ) );
 					for ( int i = pos; i < pos + size; i++ )		
 					{
 						theguid.Append(string.Format("{0:X2}", buffer[i]));
